@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-// Does the host's part of the engine: loads the scene, sends Awake, Start and Update, the wheel's physics and the button presses.
+// Does the host's part of the engine: loads the scene, sends Awake, Start, FixedUpdate and Update, the wheel's physics and the button presses.
 public static class Player
 {
     static readonly List<GameObject> objects = new List<GameObject>();
@@ -97,6 +97,10 @@ public static class Player
     public static void Frame()
     {
         StartNew();
+        foreach (GameObject active in objects.Where(o => o.activeInHierarchy).ToArray())
+        {
+            active.SendMessage("FixedUpdate");
+        }
         pointer.SendMessage("OnTriggerStay2D", UnderPointer());
         foreach (GameObject active in objects.Where(o => o.activeInHierarchy).ToArray())
         {

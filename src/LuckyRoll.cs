@@ -218,7 +218,7 @@ public class LuckyRoll : MonoBehaviour
     {
         if (isPause && count < 4) //count<4  可以抽奖
         {
-            if (count == 4)
+            if (count == 3)
             {
                 startVideoText.text = "明天再来";
             }
@@ -235,8 +235,8 @@ public class LuckyRoll : MonoBehaviour
     }
 
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
         if (!isPause)//isPause只有开始和结束才会为true
         {
