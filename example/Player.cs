@@ -97,17 +97,19 @@ public static class Player
     public static void Frame()
     {
         StartNew();
-        foreach (GameObject active in objects.Where(o => o.activeInHierarchy).ToArray())
-        {
-            active.SendMessage("FixedUpdate");
-        }
+        SendToActive("FixedUpdate");
         pointer.SendMessage("OnTriggerStay2D", UnderPointer());
-        foreach (GameObject active in objects.Where(o => o.activeInHierarchy).ToArray())
-        {
-            active.SendMessage("Update");
-        }
+        SendToActive("Update");
         StartNew();
         Input.keyDown = KeyCode.None;
+    }
+
+    static void SendToActive(string method)
+    {
+        foreach (GameObject active in objects.Where(o => o.activeInHierarchy).ToArray())
+        {
+            active.SendMessage(method);
+        }
     }
 
     static void StartNew()
