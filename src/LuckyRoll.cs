@@ -6,19 +6,19 @@ using System;
 public class CheckCollider : MonoBehaviour
 {
     public LuckyRoll luckRoll;
-    private string name;
+    private string rewardName;
     public Text cointText;
 
     public GameObject showReward;
     void OnTriggerStay2D(Collider2D coll)
     {
-        name=coll.gameObject.name;
+        rewardName=coll.gameObject.name;
     }
     private void Update()
     {
         if(luckRoll.isStart && luckRoll.isPause)
         {
-            GetReward(name);
+            GetReward(rewardName);
             luckRoll.isStart = false;
         }
     }
