@@ -205,7 +205,7 @@ public class LuckyRoll : MonoBehaviour
 
     public void ChouJiang()
     {
-        mInitSpeed = UnityEngine.Random.Range(1500, 2100); ;
+        mInitSpeed = UnityEngine.Random.Range(1500, 2100);
         isPause = false;
         isStart = true;  //已经满足转盘开始的两个条件  如果当前为游戏界面 游戏界面方才可以开始游戏
         count++;  //0 1 2 3 4
