@@ -190,8 +190,7 @@ public class Service : MonoBehaviour
     }
     public void GetValueOfVideoCallback(string str)
     {
-        int num = int.Parse(str);
-        GlobalValue.VideoAppear = num;
+        GlobalValue.VideoAppear = int.Parse(str);
     }
 
     public void CallVideo(int _gameID, int _rewardID)
@@ -204,8 +203,7 @@ public class Service : MonoBehaviour
     }
     public void GetVideoCallback(string str)
     {
-        bool boolen = System.Boolean.Parse(str);
-        if (boolen)
+        if (bool.Parse(str))
         {
             if (gameID == 0)
             {
@@ -342,8 +340,7 @@ public class Service : MonoBehaviour
     }
     public void GetValueOfCommentCallback(string str)
     {
-        int num = int.Parse(str);
-        GlobalValue.CommentAppear = num;
+        GlobalValue.CommentAppear = int.Parse(str);
     }
     public void CallComment(int num)
     {
@@ -354,8 +351,7 @@ public class Service : MonoBehaviour
     }
     public void GetCmCallback(string str)
     {
-        bool boolen = System.Boolean.Parse(str);
-        if (boolen)
+        if (bool.Parse(str))
         {
             if (order_num2 == 1)
             {
@@ -389,8 +385,7 @@ public class Service : MonoBehaviour
     }
     public void GetValueOfHutuiCallback(string str)
     {
-        int num = int.Parse(str);
-        GlobalValue.HutuiAppear = num;
+        GlobalValue.HutuiAppear = int.Parse(str);
     }
 
     public void CallHutui()
@@ -464,8 +459,7 @@ public class Service : MonoBehaviour
     }
     public void GetPercentCallback(string str)
     {
-        int boolen = int.Parse(str);
-        GlobalValue.GetNoTest_BL = boolen;
+        GlobalValue.GetNoTest_BL = int.Parse(str);
     }
     #region 超时补单方案
     public void CallBudan()
@@ -498,8 +492,7 @@ public class Service : MonoBehaviour
     }
     public void GetShowAdsLevel(string str)
     {
-        int num = int.Parse(str);
-        GlobalValue.GetShowAdsLevel = num;
+        GlobalValue.GetShowAdsLevel = int.Parse(str);
     }
 
 
